@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Text.Json.Serialization;
+using MITERIO.Api.Client.Contracts.Constants;
+using MITERIO.Api.Client.Contracts.Interfaces.Configuration;
+using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
+using MITERIO.Api.Client.Contracts.Notifications.Base;
+using MITERIO.Common.Extensions;
+using MITERIO.Contracts.Attributes;
+using MITERIO.Contracts.Models.Keys;
+using MITERIO.Contracts.Models.POCOs;
+using MITERIO.Contracts.Serialization;
+using ProtoBuf;
+
+namespace MITERIO.Api.Client.Contracts.Notifications.Domain
+{
+   /// <summary>
+   /// Uses Protobuf for network wire.
+   /// </summary>
+   [ProtoContract(SkipConstructor = true)]
+   [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
+   [PayloadType(5112)]
+   public class ApiMarketModel : ApiNotificationBase, IApiTreeData
+   {
+      [ProtoIgnore]
+      public Guid? RequestId { get; set; }
+
+      [ProtoMember(1, Name="RequestId")]
+      private string RequestIdValue
+      {
+         get => RequestId?.ToString()??ApiConstant.EmptyGuidString;
+         set => RequestId = value.IsNullOrEmpty() || !Guid.TryParse(value, out Guid guid) ? Guid.Empty : guid;
+      }
+
+      [ProtoMember(2)]
+      public long SequenceNumber { get; init; }
+
+      [ProtoMember(3)]
+      public required TreeKey Key { get; init; }
+
+      [ProtoMember(20)]
+      public bool IsActive { get; init; }
+
+      [ProtoMember(30)]
+      public List<ApiSelectionModel>? Selections { get; set; }
+
+      private ApiMarketModel() : base("") {}
+
+      [SetsRequiredMembers]
+      public ApiMarketModel(string topic, Guid? requestId, long sequenceNumber,
+                               TreeKey key, bool isActive,
+                               List<ApiSelectionModel>? selections = null) : base(topic)
+      {
+         RequestId = requestId;
+         SequenceNumber = sequenceNumber;
+         Key = key;
+         IsActive = isActive;
+         Selections = selections;
+      }
+
+      public override string ToString()
+      {
+         return $"Market {Key} => {(IsActive ? "Open" : "Closed")}";
+      }
+   }
+}

@@ -1,0 +1,61 @@
+using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
+using MITERIO.Api.Client.Contracts.Notifications.Base;
+using MITERIO.Contracts.Attributes;
+using MITERIO.Contracts.Enumerations;
+using MITERIO.Contracts.Extensions;
+using MITERIO.Contracts.Models.Types;
+using ProtoBuf;
+
+namespace MITERIO.Api.Client.Contracts.Notifications.TradingActivity
+{
+    [ProtoContract(SkipConstructor = true)]
+    [CompatibilityLevel(CompatibilityLevel.Level300)]
+    [PayloadType(5300)]
+    public class ApiTradingActivity : ApiNotificationBase, IApiDataPayload
+    {
+        // BetId
+        [ProtoMember(10, IsRequired = false, Name = "BetId")]
+        private string BetIdValue { get => BetId.ToString(); set => BetId = Guid.TryParse(value, out var v) ? v : Guid.Empty; }
+        [ProtoIgnore] public Guid BetId { get; set; }
+
+        // AdvertisingId
+        [ProtoMember(11)]
+        public required string AdvertisingId { get; set; }
+
+        // Selection
+        [ProtoMember(12)]
+        public required ApiBetSelection Selection { get; set; }
+
+        // Created
+        [ProtoMember(13)]
+        public DateTime Created { get; set; }
+
+        // Provider
+        [ProtoMember(14)]
+        public EProviderIdentity Provider { get; set; }
+
+        // Stake
+        [ProtoMember(15)]
+        public long ScaledStake { get => Stake.ScaledValue; set => Stake = Amount.CreateFromScaledValue(value); }
+        [ProtoIgnore] public Amount Stake { get; set; }
+
+        // Odds
+        [ProtoMember(16)]
+        public int ScaledOdds { get => Odds.ScaledValue; set => Odds = PlayerOdds.CreateFromScaledValue(value); }
+        [ProtoIgnore] public PlayerOdds Odds { get; set; }
+
+        // CurrencyCode
+        [ProtoMember(17)]
+        public required string CurrencyCode { get; set; }
+
+        public ApiTradingActivity()
+            : base("activity.feed")
+        {
+        }
+
+        public override string ToString()
+        {
+            return $"Bet {BetId.ShortId()} from {AdvertisingId} => {Stake} @ {Odds}";
+        }
+    }
+}

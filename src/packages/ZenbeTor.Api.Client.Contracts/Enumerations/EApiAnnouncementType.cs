@@ -1,0 +1,9 @@
+namespace MITERIO.Api.Client.Contracts.Enumerations;
+
+public enum EApiAnnouncementType
+{
+    None = 0,
+    SystemInformation,
+    MarketInformation,
+    ScheduledMaintenance
+}

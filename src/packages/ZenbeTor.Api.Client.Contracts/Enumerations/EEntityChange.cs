@@ -1,0 +1,9 @@
+namespace MITERIO.Api.Client.Contracts.Enumerations;
+
+public enum EEntityChange
+{
+    None,
+    Added,
+    Updated,
+    Removed
+}

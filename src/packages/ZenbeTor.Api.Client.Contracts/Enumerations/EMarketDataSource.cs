@@ -1,0 +1,8 @@
+namespace MITERIO.Api.Client.Contracts.Enumerations;
+
+public enum EMarketDataSource
+{
+    None,
+    Current,
+    Historic
+}

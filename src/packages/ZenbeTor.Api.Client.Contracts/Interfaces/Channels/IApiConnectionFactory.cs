@@ -1,0 +1,9 @@
+using MITERIO.Api.Client.Contracts.Interfaces.Configuration;
+using MITERIO.Api.Client.Contracts.Interfaces.Extensibility;
+
+namespace MITERIO.Api.Client.Contracts.Interfaces.Channels;
+
+public interface IApiConnectionFactory
+{
+    Task<IApiConnection> CreateAsync(IApiConfiguration? configurationOverride = null);
+}

@@ -1,0 +1,8 @@
+using RF.Contracts.Interfaces;
+
+namespace MITERIO.Api.Client.Contracts.Interfaces.Notifications;
+
+public interface IUserApiPayload : IApiDataPayload
+{
+    string UserName { get; set; }
+}
