@@ -64,7 +64,7 @@ namespace MITERIO.Api.Client.Contracts.Commands.Responses
         }
 
         [ProtoIgnore]
-        public bool Success => Status <= EApiCommandStatus.AcceptedWithFollowup;
+        public bool Success => Status <= EApiCommandStatus.Accepted;
 
         /// <summary>
         /// The time it took to process the command.

@@ -5,7 +5,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
-using RF.Contracts.Attributes;
+using MITERIO.Contracts.Attributes;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Connecting;
 

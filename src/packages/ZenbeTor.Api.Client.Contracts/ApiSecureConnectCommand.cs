@@ -5,8 +5,8 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
-using RF.Contracts.Attributes;
-using RF.Contracts.Serialization;
+using MITERIO.Contracts.Attributes;
+using MITERIO.Contracts.Serialization;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Connecting;
 

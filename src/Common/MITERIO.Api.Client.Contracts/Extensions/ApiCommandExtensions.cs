@@ -18,9 +18,10 @@ public static class ApiCommandExtensions
         switch (command.Id)
         {
             case EApiCommand.Setup:
-            case EApiCommand.RegionQueryEvents:
-            case EApiCommand.RegionQuerySelections:
-            case EApiCommand.RegionQueryClientExchangeMarketedPrices:
+            case EApiCommand.MarketQuery:
+            case EApiCommand.OrderQuery:
+            case EApiCommand.StatusQuery:
+            case EApiCommand.BalanceQuery:
                 return true;
         }
 

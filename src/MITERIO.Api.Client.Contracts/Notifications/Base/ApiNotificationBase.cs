@@ -16,4 +16,13 @@ public abstract class ApiNotificationBase : IPayload
     /// </summary>
     [ProtoIgnore]
     public string Topic { get; set; } = null!;
+
+    protected ApiNotificationBase()
+    {
+    }
+
+    protected ApiNotificationBase(string topic)
+    {
+        Topic = topic;
+    }
 }

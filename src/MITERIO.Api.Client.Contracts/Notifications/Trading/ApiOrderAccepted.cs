@@ -2,8 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using ProtoBuf;
 using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
-using MITERIO.Api.Client.Contracts.Models;
-using MITERIO.Api.Client.Contracts.Models.Keys;
 using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Enumerations;
@@ -15,7 +13,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 
 [ProtoContract(SkipConstructor = true),
  CompatibilityLevel(CompatibilityLevel.Level300),
- PayloadType((int) ApiDataPayloadTypes.ApiOrderAccepted)]
+ PayloadType(ApiPayload.OrderAccepted)]
 public class ApiOrderAccepted : ApiNotificationBase, IUserApiPayload
 {
     [ProtoIgnore]

@@ -12,7 +12,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 
 [ProtoContract(SkipConstructor = true),
  CompatibilityLevel(CompatibilityLevel.Level300),
- PayloadType((int) ApiDataPayloadTypes.ApiOrderRejected)]
+ PayloadType(ApiPayload.OrderRejected)]
 public class ApiOrderRejected : ApiNotificationBase, IUserApiPayload
 {
     [ProtoIgnore]

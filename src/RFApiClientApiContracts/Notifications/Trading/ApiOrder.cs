@@ -1,8 +1,6 @@
 using ProtoBuf;
 using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
-using MITERIO.Api.Client.Contracts.Models;
-using MITERIO.Api.Client.Contracts.Models.Keys;
 using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Common.Extensions;
 using MITERIO.Contracts.Attributes;
@@ -15,7 +13,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 
 [ProtoContract(SkipConstructor = true),
  CompatibilityLevel(CompatibilityLevel.Level300),
- PayloadType((int)ApiDataPayloadTypes.ApiOrder)]
+ PayloadType(ApiPayload.Order)]
 public class ApiOrder : ApiNotificationBase, IApiOrder
 {
     [ProtoIgnore]

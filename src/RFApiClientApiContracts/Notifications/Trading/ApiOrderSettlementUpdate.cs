@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
 using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Contracts.Attributes;
@@ -11,7 +12,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 
 [ProtoContract(SkipConstructor = true),
  CompatibilityLevel(CompatibilityLevel.Level300),
- PayloadType((int) ApiDataPayloadTypes.ApiOrderSettlementUpdate)]
+ PayloadType(ApiPayload.OrderSettlementUpdate)]
 public class ApiOrderSettlementUpdate : ApiNotificationBase, IUserApiPayload
 {
     [ProtoIgnore]

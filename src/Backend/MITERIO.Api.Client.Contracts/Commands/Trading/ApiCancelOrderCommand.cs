@@ -8,7 +8,6 @@ using MITERIO.Api.Client.Contracts.Interfaces.Commands;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Models.Keys;
 using MITERIO.Contracts.Serialization;
-using MITERIO.Contracts.Serialization.Identifiers;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Trading;
 

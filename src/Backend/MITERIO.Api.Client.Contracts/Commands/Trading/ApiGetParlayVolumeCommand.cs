@@ -7,7 +7,6 @@ using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Serialization;
-using MITERIO.Contracts.Serialization.Identifiers;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Trading;
 

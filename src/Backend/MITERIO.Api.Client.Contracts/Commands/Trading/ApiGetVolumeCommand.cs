@@ -9,7 +9,6 @@ using MITERIO.Contracts.Enumerations;
 using MITERIO.Contracts.Extensions;
 using MITERIO.Contracts.Models.Keys;
 using MITERIO.Contracts.Serialization;
-using MITERIO.Contracts.Serialization.Identifiers;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Trading;
 

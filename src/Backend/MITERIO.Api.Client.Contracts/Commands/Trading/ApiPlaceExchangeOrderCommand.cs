@@ -11,7 +11,6 @@ using MITERIO.Contracts.Extensions;
 using MITERIO.Contracts.Models.Keys;
 using MITERIO.Contracts.Models.Types;
 using MITERIO.Contracts.Serialization;
-using MITERIO.Contracts.Serialization.Identifiers;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Trading;
 

@@ -11,7 +11,6 @@ using MITERIO.Contracts.Extensions;
 using MITERIO.Contracts.Models.Keys;
 using MITERIO.Contracts.Models.Types;
 using MITERIO.Contracts.Serialization;
-using MITERIO.Contracts.Serialization.Identifiers;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Trading;
 
@@ -74,7 +73,7 @@ public class ApiPlaceOrderCommand : IApiUserCommand
     public ApiPlaceOrderCommand() {}
 
     [SetsRequiredMembers]
-    public ApiPlaceOrderCommand(Guid orderId, TreeKey selectionKey, Amount stake, Odds minimumOdds, string? userName = null) : 
+    public ApiPlaceOrderCommand(Guid orderId, TreeKey selectionKey, Amount stake, PlayerOdds minimumOdds, string? userName = null) : 
         this(orderId, new ApiOrderSelection(selectionKey, (decimal)minimumOdds), stake, userName)
     {
     }

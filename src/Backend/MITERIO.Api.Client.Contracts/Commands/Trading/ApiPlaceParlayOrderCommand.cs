@@ -9,7 +9,6 @@ using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Extensions;
 using MITERIO.Contracts.Models.Types;
 using MITERIO.Contracts.Serialization;
-using MITERIO.Contracts.Serialization.Identifiers;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Trading;
 

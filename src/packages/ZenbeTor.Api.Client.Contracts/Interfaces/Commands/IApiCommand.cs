@@ -1,5 +1,5 @@
 using MITERIO.Api.Client.Contracts.Enumerations;
-using RF.Contracts.Interfaces;
+using MITERIO.Contracts.Interfaces;
 
 namespace MITERIO.Api.Client.Contracts.Interfaces.Commands;
 
@@ -29,4 +29,11 @@ public interface IApiCommand : IRequestPayload
 public interface IApiUserCommand : IApiCommand, IRequestPayload
 {
     string? UserName { get; set; }
+}
+
+/// <summary>
+///     Interface for API commands that query data.
+/// </summary>
+public interface IApiQueryCommand : IApiCommand
+{
 }

@@ -1,6 +1,6 @@
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
-using RF.Contracts.Interfaces;
+using MITERIO.Contracts.Interfaces;
 
 namespace MITERIO.Api.Client.Contracts.Interfaces.Extensibility;
 

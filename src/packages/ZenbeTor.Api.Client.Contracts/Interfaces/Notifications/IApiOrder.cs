@@ -1,5 +1,5 @@
-using RF.Contracts.Enumerations;
-using RF.Contracts.Models.Types;
+using MITERIO.Contracts.Enumerations;
+using MITERIO.Contracts.Models.Types;
 
 namespace MITERIO.Api.Client.Contracts.Interfaces.Notifications;
 
@@ -14,5 +14,5 @@ public interface IApiOrder : IUserApiPayload, IApiQueryablePayload
     EOrderProcessingStatus ProcessingStatus { get; }
     EOrderFailureReason FailureReason { get; }
     EOrderSettlementStatus SettlementStatus { get; }
-    Amount? ProfitLoss { get; }
+    Amount ProfitLoss { get; }
 }

@@ -1,4 +1,4 @@
-using RF.Contracts.Interfaces;
+using MITERIO.Contracts.Interfaces;
 
 namespace MITERIO.Api.Client.Contracts.Interfaces.Notifications;
 

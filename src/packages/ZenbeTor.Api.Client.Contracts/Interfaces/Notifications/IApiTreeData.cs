@@ -1,4 +1,4 @@
-using RF.Contracts.Models.Keys;
+using MITERIO.Contracts.Models.Keys;
 
 namespace MITERIO.Api.Client.Contracts.Interfaces.Notifications;
 

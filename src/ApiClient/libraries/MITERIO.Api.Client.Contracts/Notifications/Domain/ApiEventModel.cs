@@ -11,7 +11,6 @@ using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Enumerations;
 using MITERIO.Contracts.Models.Keys;
-using MITERIO.Contracts.Models.POCOs;
 using MITERIO.Contracts.Serialization;
 using ProtoBuf;
 

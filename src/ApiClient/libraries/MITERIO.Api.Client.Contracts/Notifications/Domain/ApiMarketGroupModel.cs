@@ -9,7 +9,6 @@ using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Common.Extensions;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Models.Keys;
-using MITERIO.Contracts.Models.POCOs;
 using MITERIO.Contracts.Serialization;
 using ProtoBuf;
 

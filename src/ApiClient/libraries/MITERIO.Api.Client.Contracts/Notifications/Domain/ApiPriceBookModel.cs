@@ -10,7 +10,6 @@ using MITERIO.Common.Extensions;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Enumerations;
 using MITERIO.Contracts.Models.Keys;
-using MITERIO.Contracts.Models.POCOs;
 using MITERIO.Contracts.Models.Types;
 using ProtoBuf;
 
@@ -58,6 +57,21 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
       [SetsRequiredMembers]
       private ApiPriceBookModel() : this("", default, default, default!, default, default, default, default, default)
       {
+      }
+
+      [SetsRequiredMembers]
+      public ApiPriceBookModel(string topic, Guid? requestId, long sequenceNumber, TreeKey key, bool isActive,
+                                  List<ApiPriceLevel>? availableToBack, List<ApiPriceLevel>? availableToLay,
+                                  DateTime? volumeExpiryTime, bool isValidForParlay) : base(topic)
+      {
+         RequestId = requestId;
+         SequenceNumber = sequenceNumber;
+         Key = key;
+         IsActive = isActive;
+         AvailableToBack = availableToBack;
+         AvailableToLay = availableToLay;
+         VolumeExpiryTime = volumeExpiryTime;
+         IsValidForParlay = isValidForParlay;
       }
 
       public override string ToString()

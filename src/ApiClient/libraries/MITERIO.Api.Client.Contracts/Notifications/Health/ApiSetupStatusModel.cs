@@ -10,7 +10,6 @@ using MITERIO.Common.Extensions;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Enumerations;
 using MITERIO.Contracts.Models.Keys;
-using MITERIO.Contracts.Models.POCOs;
 using MITERIO.Contracts.Models.Types;
 using MITERIO.Contracts.Serialization;
 using ProtoBuf;

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using RF.Contracts.Serialization;
+using MITERIO.Contracts.Serialization;
 
 namespace MITERIO.Api.Client.Contracts.Commands.Connecting.Security;
 
