@@ -49,6 +49,7 @@ public class ApiCancelOrderCommand : IApiUserCommand
     public ApiCancelOrderCommand() { }
 
     [JsonConstructor]
+    [SetsRequiredMembers]
     public ApiCancelOrderCommand(TreeKey selectionKey, Guid orderId)
     {
         this.SelectionKey = selectionKey;
