@@ -189,7 +189,9 @@ public class NotificationTests
         var order = new ApiOrder(Guid.NewGuid()) { UserName = "alice", SelectionKey = Fixtures.Key("Home") };
         Assert.False(order.IsConfirmed());
         Assert.False(order.IsResolved());
-        var settled = new ApiOrder(Guid.NewGuid()) { UserName = "alice", SelectionKey = Fixtures.Key("Home"), ConfirmedStake = Ten, SettlementStatus = EOrderSettlementStatus.Settled };
+        var settled = new ApiOrder(null, Guid.NewGuid(), "alice", Now, Now, EExpireType.None, null, Ten, new PlayerOdds(2m), Fixtures.Key("Home"), 2, Now, 90,
+            EEventPhase.Match, EClockPeriod.None, 1, 0, EOrderProcessingStatus.Completed, EOrderFailureReason.None, Ten, new PlayerOdds(1.9m), default,
+            EOrderSettlementStatus.Settled, Ten, 1, 0, []);
         Assert.True(settled.IsConfirmed());
         Assert.True(settled.IsResolved());
     }
@@ -311,6 +313,7 @@ public class NotificationTests
     {
         Assert.Equal("OrderAccepted", ApiPayload.NameOf(ApiPayload.OrderAccepted));
         Assert.Equal("ExchangePrice", ApiPayload.NameOf(ApiPayload.PriceBook));
+        Assert.Equal("BalanceQueryCommand", ApiPayload.NameOf(ApiPayload.BalanceQueryCommand));
         Assert.Equal("Unknown Payload Type", ApiPayload.NameOf(42));
     }
 }

@@ -109,10 +109,12 @@ public static class ApiPayload
             MarketQueryCommand => nameof(MarketQueryCommand),
             OrderQueryCommand => nameof(OrderQueryCommand),
             StatusQueryCommand => nameof(StatusQueryCommand),
+            BalanceQueryCommand => nameof(BalanceQueryCommand),
             GetVolumeCommand => nameof(GetVolumeCommand),
             PlaceOrderCommand => nameof(PlaceOrderCommand),
             CancelOrderCommand => nameof(CancelOrderCommand),
             PlaceParlayOrderCommand => nameof(PlaceParlayOrderCommand),
+            GetParlayVolumeCommand => nameof(GetParlayVolumeCommand),
             CommandStatus => nameof(CommandStatus),
             QueryStatus => nameof(QueryStatus),
             ProviderStatus => nameof(ProviderStatus),
@@ -143,6 +145,9 @@ public static class ApiPayload
             ParlayOrderAccepted => nameof(ParlayOrderAccepted),
             PlaceExchangeOrderCommand => nameof(PlaceExchangeOrderCommand),
             TradingSummary => nameof(TradingSummary),
+            ParlayVolume => nameof(ParlayVolume),
+            TradingActivity => nameof(TradingActivity),
+            SettlementActivity => nameof(SettlementActivity),
             _ => "Unknown Payload Type"
         };
     }

@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 using ProtoBuf;
 using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
@@ -125,6 +126,7 @@ public class ApiOrder : ApiNotificationBase, IApiOrder
         EventStartTime = DateTime.MinValue;
     }
 
+    [SetsRequiredMembers]
     public ApiOrder(Guid? requestId, Guid id, string userName, DateTime created, DateTime lastUpdated, EExpireType expireType, DateTime? expiry, Amount requestedStake, PlayerOdds requestedOdds,
         TreeKey selectionKey, long leagueId, DateTime eventStartTime, int eventRunningTime, EEventPhase phase, EClockPeriod clockPeriod, int homeTeamBetScore, int awayTeamBetScore,
         EOrderProcessingStatus processingStatus, EOrderFailureReason failureReason, Amount confirmedStake, PlayerOdds averageConfirmedOdds, Amount waitingStake,
