@@ -36,6 +36,7 @@ public sealed class PayloadRegistry : IApiPayloadRegistry
 
 /// <summary>
 /// The transport's serializer: hands payloads on to protobuf-net, the binary wire format.
+/// It declares MessagePack, the library's one binary format and what ApiPayloadCodec.Sniff reports for its bodies.
 /// </summary>
 public sealed class ProtobufSerializer : ISerializer
 {

@@ -90,6 +90,7 @@ public class CommandTests
         Assert.True(first.IsSameWithPeriodOverlap(new ApiOrderQueryCommand(new DateTime(2026, 12, 2))));
         Assert.False(first.IsSameWithPeriodOverlap(new ApiOrderQueryCommand(new DateTime(2026, 11, 30))));
         Assert.False(first.IsSameWithPeriodOverlap(new ApiOrderQueryCommand(new DateTime(2026, 12, 2)) { SettlementStatus = EOrderSettlementStatus.Settled }));
+        Assert.False(first.IsSameWithPeriodOverlap(new ApiOrderQueryCommand(new DateTime(2026, 12, 2)) { UserName = "bob" }));
     }
 
     [Fact]

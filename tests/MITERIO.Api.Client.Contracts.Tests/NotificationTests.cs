@@ -30,20 +30,23 @@ public class NotificationTests
     {
         var selection = new ApiSelectionModel("selections", null, 4, Fixtures.Key("Home"), 0, true, [Price(10m, null)])
         {
-            PriceBooks = [Book(true, [new ApiPriceLevel(new PlayerOdds(2.1m), default, Ten)])]
+            PriceBooks = [Book(true, [new ApiPriceLevel(new PlayerOdds(2.1m), default, Ten)], volumeExpiryTime: Now)]
         };
         var market = new ApiMarketModel("markets", null, 3, Fixtures.Key("1X2"), true, [selection]);
         var group = new ApiMarketGroupModel("groups", null, 2, Fixtures.Key("Full time"), true, 1, 0, 1, 0, [market]);
 
-        var copy = Serializer.DeepClone(Fixtures.Event(marketGroups: [group]));
+        var copy = Serializer.DeepClone(Fixtures.Event(EEventType.Outright, marketGroups: [group]));
 
         Assert.Equal(("Reds", "Blues", "Premier League"), (copy.HomeTeam.Name, copy.AwayTeam.Name, copy.League.Name));
+        Assert.Equal((EEventType.Outright, "Cup"), (copy.EventType, copy.TournamentName));
         var copiedGroup = Assert.Single(copy.MarketGroups!);
         Assert.Equal((1, 0), (copiedGroup.HomeScore, copiedGroup.AwayScore));
         var copiedSelection = Assert.Single(Assert.Single(copiedGroup.Markets!).Selections!);
         Assert.Equal("Home", copiedSelection.Key.SelectionName);
         Assert.Equal(10m, Assert.Single(copiedSelection.Prices!).MaxVolume);
-        Assert.Equal(2.1m, Assert.Single(Assert.Single(copiedSelection.PriceBooks!).AvailableToBack!).Odds);
+        var copiedBook = Assert.Single(copiedSelection.PriceBooks!);
+        Assert.Equal(2.1m, Assert.Single(copiedBook.AvailableToBack!).Odds);
+        Assert.Equal((Now, true), (copiedBook.VolumeExpiryTime, copiedBook.IsValidForParlay));
     }
 
     [Fact]

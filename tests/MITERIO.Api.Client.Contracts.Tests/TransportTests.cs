@@ -57,6 +57,8 @@ public class TransportTests
         Assert.Equal(ESerializationFormat.Json, ApiPayloadCodec.Sniff("{\"a\":1}"u8));
         Assert.Equal(ESerializationFormat.Json, ApiPayloadCodec.Sniff([0xEF, 0xBB, 0xBF, .. " \r\n\t[1]"u8]));
         Assert.Equal(ESerializationFormat.MessagePack, ApiPayloadCodec.Sniff(_codec.Encode(new ApiServerStatusModel(), out _)));
+        Assert.Equal(ESerializationFormat.MessagePack, ApiPayloadCodec.Sniff([0x86, 0xA1, 0x61, 0x01])); // map of six entries
+        Assert.Equal(ESerializationFormat.MessagePack, ApiPayloadCodec.Sniff([0xDE, 0x00, 0x10])); // map of sixteen entries
         Assert.Equal(ESerializationFormat.Unknown, ApiPayloadCodec.Sniff([]));
         Assert.Equal(ESerializationFormat.Unknown, ApiPayloadCodec.Sniff(" \n"u8));
         Assert.Equal(ESerializationFormat.Unknown, ApiPayloadCodec.Sniff([0x0E])); // wire type 6

@@ -173,6 +173,7 @@ namespace MITERIO.Api.Client.Contracts.Commands.Queries
 
         public bool IsSameWithPeriodOverlap(ApiOrderQueryCommand nextCommand) =>
                 Id == nextCommand.Id &&
+                UserName == nextCommand.UserName &&
                 ClientOrderId == nextCommand.ClientOrderId &&
                 OrderId == nextCommand.OrderId &&
                 IncludeSportsOrders == nextCommand.IncludeSportsOrders &&

@@ -33,10 +33,10 @@ namespace MITERIO.Api.Client.Contracts.Commands.Queries
         [ProtoMember(2)]
         public string? SecurityToken { get; set; }
 
-        [ProtoMember(10, OverwriteList = true)]
+        [ProtoMember(10, OverwriteList = true, IsRequired = true)]
         public ESportMask EnabledSports { get; set; }
 
-        [ProtoMember(11, OverwriteList = true)]
+        [ProtoMember(11, OverwriteList = true, IsRequired = true)]
         public EProviderIdentityMask EnabledProviders { get; set; }
 
         [ProtoMember(12)]

@@ -105,7 +105,7 @@ public sealed class ApiPayloadCodec(IApiPayloadRegistry registry, ISerializer se
     /// A leading UTF-8 BOM and JSON whitespace are skipped first. After the skip, a <c>{</c>
     /// or <c>[</c> begins a JSON object or array. A lead byte that reads as a binary field
     /// header- a wire type of 0 to 5 in its low three bits and a non-zero field number in the
-    /// rest- marks the binary format.
+    /// rest- or as a MessagePack map or array header marks the binary format.
     ///
     /// Any other lead byte (including an empty span) is reported as unknown, and the caller
     /// decides via its configured mode rather than second-guessing.
@@ -147,7 +147,7 @@ public sealed class ApiPayloadCodec(IApiPayloadRegistry registry, ISerializer se
         // The low three bits hold the wire type, the remaining bits the field number.
         var type = (byte)(lead & 0x07);
         var length = lead >> 3;
-        if (type <= 0x05 && length > 0)
+        if ((type <= 0x05 && length > 0) || lead is >= 0x80 and <= 0x9F or >= 0xDC and <= 0xDF)
         {
             return ESerializationFormat.MessagePack;
         }
