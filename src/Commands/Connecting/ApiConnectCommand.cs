@@ -1,5 +1,6 @@
 using Orleans;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Commands.Connecting.Security;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
@@ -15,7 +16,7 @@ namespace MITERIO.Api.Client.Contracts.Commands.Connecting
     /// </summary>
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5000)]
+    [PayloadType(ApiPayload.ConnectCommand)]
     public class ApiConnectCommand : IApiCommand
     {
         /// <summary>

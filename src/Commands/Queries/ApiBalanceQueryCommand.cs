@@ -1,5 +1,6 @@
 using Orleans;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
 using MITERIO.Contracts.Attributes;
@@ -12,7 +13,7 @@ namespace MITERIO.Api.Client.Contracts.Commands.Queries
     /// </summary>
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5013)]
+    [PayloadType(ApiPayload.BalanceQueryCommand)]
     public class ApiBalanceQueryCommand : IApiQueryCommand
     {
         /// <summary>

@@ -1,5 +1,6 @@
 using Orleans;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
 using MITERIO.Contracts.Attributes;
@@ -10,7 +11,7 @@ namespace MITERIO.Api.Client.Contracts.Commands.Queries
 {
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5010)]
+    [PayloadType(ApiPayload.MarketQueryCommand)]
     public class ApiMarketQueryCommand : IApiQueryCommand
     {
         /// <summary>

@@ -1,5 +1,6 @@
 using Orleans;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
 using MITERIO.Contracts.Attributes;
@@ -14,7 +15,7 @@ namespace MITERIO.Api.Client.Contracts.Commands.Queries
     /// </summary>
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5011)]
+    [PayloadType(ApiPayload.OrderQueryCommand)]
     public class ApiOrderQueryCommand : IApiQueryCommand, IApiUserCommand
     {
         /// <summary>

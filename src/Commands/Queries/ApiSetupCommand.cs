@@ -1,5 +1,6 @@
 using Orleans;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
 using MITERIO.Common.Extensions;
@@ -12,7 +13,7 @@ namespace MITERIO.Api.Client.Contracts.Commands.Queries
 {
     [ProtoContract(SkipConstructor = false)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5003)]
+    [PayloadType(ApiPayload.SetupCommand)]
     public class ApiSetupCommand : IApiCommand
     {
         /// <summary>

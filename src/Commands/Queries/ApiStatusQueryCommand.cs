@@ -1,5 +1,6 @@
 using Orleans;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Api.Client.Contracts.Interfaces.Commands;
 using MITERIO.Contracts.Attributes;
@@ -13,8 +14,8 @@ namespace MITERIO.Api.Client.Contracts.Commands.Queries
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
     [GenerateSerializer(GenerateFieldIds = GenerateFieldIds.PublicProperties, IncludePrimaryConstructorParameters = true)]
-    [WellKnownId(5012)]
-    [PayloadType(5012)]
+    [WellKnownId(ApiPayload.StatusQueryCommand)]
+    [PayloadType(ApiPayload.StatusQueryCommand)]
     public class ApiStatusQueryCommand : IApiQueryCommand
     {
         /// <summary>

@@ -1,5 +1,6 @@
 using Orleans;
 using ProtoBuf;
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Enumerations;
 using MITERIO.Contracts.Attributes;
 using MITERIO.Contracts.Interfaces;
@@ -12,8 +13,8 @@ namespace MITERIO.Api.Client.Contracts.Commands.Responses
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
     [GenerateSerializer(GenerateFieldIds = GenerateFieldIds.PublicProperties, IncludePrimaryConstructorParameters = true)]
-    [WellKnownId(5030)]
-    [PayloadType(5030)]
+    [WellKnownId(ApiPayload.CommandStatus)]
+    [PayloadType(ApiPayload.CommandStatus)]
     public class ApiCommandStatus : IPayload
     {
         [ProtoIgnore]

@@ -14,7 +14,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Account;
 /// </summary>
 [ProtoContract(SkipConstructor = true)]
 [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-[PayloadType(5150)]
+[PayloadType(ApiPayload.TradingSummary)]
 public class ApiTradingSummary : ApiNotificationBase, IUserApiPayload
 {
     /// <summary>

@@ -18,7 +18,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
 {
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5123)]
+   [PayloadType(ApiPayload.EntityMerge)]
    public class ApiEntityMergeModel : ApiNotificationBase, IApiDataPayload
    {
       public ApiEntityMergeModel() : base("support") {}

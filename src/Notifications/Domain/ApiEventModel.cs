@@ -21,7 +21,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
    /// </summary>
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5110)]
+   [PayloadType(ApiPayload.Event)]
    public class ApiEventModel : ApiNotificationBase, IApiTreeData
    {
       [ProtoIgnore]

@@ -19,7 +19,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
    /// </summary>
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5121)]
+   [PayloadType(ApiPayload.LeagueChange)]
    public class ApiLeagueChangeModel : ApiNotificationBase, IApiDataPayload
    {
       [ProtoIgnore]

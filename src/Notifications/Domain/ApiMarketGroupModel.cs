@@ -19,7 +19,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
    /// </summary>
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5111)]
+   [PayloadType(ApiPayload.MarketGroup)]
    public class ApiMarketGroupModel : ApiNotificationBase, IApiTreeData
    {
       [ProtoIgnore]

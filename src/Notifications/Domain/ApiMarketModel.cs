@@ -19,7 +19,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
    /// </summary>
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5112)]
+   [PayloadType(ApiPayload.Market)]
    public class ApiMarketModel : ApiNotificationBase, IApiTreeData
    {
       [ProtoIgnore]

@@ -20,7 +20,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
    /// </summary>
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5116)]
+   [PayloadType(ApiPayload.PriceBook)]
    public partial class ApiPriceBookModel : ApiNotificationBase, IApiTreeData
    {
       [ProtoIgnore]

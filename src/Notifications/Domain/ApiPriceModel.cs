@@ -19,7 +19,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain
    /// </summary>
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5115)]
+   [PayloadType(ApiPayload.Price)]
    public class ApiPriceModel : ApiNotificationBase, IApiTreeData
    {
       [ProtoIgnore]

@@ -13,7 +13,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain;
 /// </summary>
 [ProtoContract(SkipConstructor = true)]
 [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-[PayloadType(5120)]
+[PayloadType(ApiPayload.RegionChange)]
 public class ApiRegionChangeModel : ApiNotificationBase, IApiDataPayload
 {
     /// <summary>

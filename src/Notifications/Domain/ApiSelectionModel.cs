@@ -14,7 +14,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain;
 /// </summary>
 [ProtoContract(SkipConstructor = true)]
 [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-[PayloadType(5114)]
+[PayloadType(ApiPayload.Selection)]
 public class ApiSelectionModel : ApiNotificationBase, IApiTreeData
 {
     /// <summary>

@@ -13,7 +13,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Domain;
 /// </summary>
 [ProtoContract(SkipConstructor = true)]
 [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-[PayloadType(5122)]
+[PayloadType(ApiPayload.TeamChange)]
 public class ApiTeamChangeModel : ApiNotificationBase, IApiDataPayload
 {
     /// <summary>

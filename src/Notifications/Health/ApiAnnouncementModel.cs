@@ -10,7 +10,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Health;
 
 [ProtoContract(SkipConstructor = true)]
 [CompatibilityLevel(CompatibilityLevel.Level300)]
-[PayloadType(5104)]
+[PayloadType(ApiPayload.Announcement)]
 public class ApiAnnouncementModel : ApiNotificationBase, IUserApiPayload
 {
     // Constructor for deserialization

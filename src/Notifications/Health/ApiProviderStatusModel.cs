@@ -11,7 +11,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Health;
 
 [ProtoBuf.ProtoContract(SkipConstructor = true)]
 [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-[PayloadType(5101)]
+[PayloadType(ApiPayload.ProviderStatus)]
 public class ApiProviderStatusModel : ApiNotificationBase, IProviderIdentityProvider, IApiDataPayload
 {
     // Constructor for deserialization

@@ -13,7 +13,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Health;
 /// </summary>
 [ProtoBuf.ProtoContract(SkipConstructor = true)]
 [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-[PayloadType(5100)]
+[PayloadType(ApiPayload.QueryStatus)]
 public class ApiQueryStatusModel : ApiNotificationBase, IApiDataPayload
 {
     // Constructor for deserialization

@@ -11,7 +11,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Health;
 
 [ProtoContract(SkipConstructor = true)]
 [CompatibilityLevel(CompatibilityLevel.Level300)]
-[PayloadType(5102)]
+[PayloadType(ApiPayload.ServerStatus)]
 public class ApiServerStatusModel : ApiNotificationBase, IApiDataPayload
 {
     // Constructor for deserialization

@@ -24,7 +24,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Health
    /// </summary>
    [ProtoContract(SkipConstructor = true)]
    [ProtoBuf.CompatibilityLevel(ProtoBuf.CompatibilityLevel.Level300)]
-   [PayloadType(5103)]
+   [PayloadType(ApiPayload.SetupStatus)]
    public class ApiSetupStatusModel : ApiNotificationBase, IApiDataPayload
    {
       [ProtoIgnore]

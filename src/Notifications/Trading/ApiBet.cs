@@ -1,3 +1,4 @@
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Contracts.Enumerations;
 using MITERIO.Contracts.Extensions;
 using MITERIO.Contracts.Models.Types;
@@ -13,8 +14,8 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
     [GenerateSerializer(GenerateFieldIds = GenerateFieldIds.PublicProperties, IncludePrimaryConstructorParameters = true)]
-    [WellKnownId(5201)]
-    [PayloadType(5201)]
+    [WellKnownId(ApiPayload.Bet)]
+    [PayloadType(ApiPayload.Bet)]
     public class ApiBet
     {
         // Id

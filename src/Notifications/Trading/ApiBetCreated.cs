@@ -1,3 +1,4 @@
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
 using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Contracts.Attributes;
@@ -11,7 +12,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading
 {
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5214)]
+    [PayloadType(ApiPayload.BetCreated)]
     public class ApiBetCreated : ApiNotificationBase, IUserApiPayload
     {
         // OrderId

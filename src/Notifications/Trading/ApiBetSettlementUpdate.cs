@@ -1,3 +1,4 @@
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
 using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Contracts.Attributes;
@@ -11,7 +12,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading
 {
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5216)]
+    [PayloadType(ApiPayload.BetSettlementUpdate)]
     public class ApiBetSettlementUpdate : ApiNotificationBase, IUserApiPayload
     {
         // OrderId

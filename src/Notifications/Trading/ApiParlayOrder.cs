@@ -18,7 +18,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 /// </summary>
 [ProtoContract(SkipConstructor = true)]
 [CompatibilityLevel(CompatibilityLevel.Level300)]
-[PayloadType(5202)]
+[PayloadType(ApiPayload.ParlayOrder)]
 public class ApiParlayOrder : ApiNotificationBase, IApiOrder
 {
     // Constructor for serialization

@@ -14,7 +14,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 
 [ProtoContract(SkipConstructor = true)]
 [CompatibilityLevel(CompatibilityLevel.Level300)]
-[PayloadType(5217)]
+[PayloadType(ApiPayload.ParlayOrderAccepted)]
 public class ApiParlayOrderAccepted : ApiNotificationBase, IUserApiPayload
 {
     // Constructor for serialization

@@ -16,7 +16,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 /// Small payload notification to report the minimum and maximum volume playable for a
 /// parlay request.
 /// </summary>
-[PayloadType(5131)]
+[PayloadType(ApiPayload.ParlayVolume)]
 [ProtoContract(SkipConstructor = true)]
 [CompatibilityLevel(CompatibilityLevel.Level300)]
 public class ApiParlayVolume : ApiNotificationBase, IUserApiPayload

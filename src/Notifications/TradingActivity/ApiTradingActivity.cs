@@ -1,3 +1,4 @@
+using MITERIO.Api.Client.Contracts.Constants;
 using MITERIO.Api.Client.Contracts.Interfaces.Notifications;
 using MITERIO.Api.Client.Contracts.Notifications.Base;
 using MITERIO.Contracts.Attributes;
@@ -10,7 +11,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.TradingActivity
 {
     [ProtoContract(SkipConstructor = true)]
     [CompatibilityLevel(CompatibilityLevel.Level300)]
-    [PayloadType(5300)]
+    [PayloadType(ApiPayload.TradingActivity)]
     public class ApiTradingActivity : ApiNotificationBase, IApiDataPayload
     {
         // BetId
