@@ -46,7 +46,7 @@ public static class ModelExtensions
     /// <returns><c>true</c> if the order is still processing; otherwise, <c>false</c>.</returns>
     public static bool IsProcessing(this EOrderProcessingStatus status)
     {
-        return (int)status < (int)EOrderProcessingStatus.Completed;
+        return status < EOrderProcessingStatus.Completed;
     }
 
     /// <summary>

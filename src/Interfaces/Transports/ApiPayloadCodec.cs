@@ -15,7 +15,7 @@ namespace MITERIO.Api.Client.Contracts.Interfaces.Transports;
 /// once, so each transport injects a codec instead of reimplementing it- supplying only its own framing.
 ///
 /// The wire format is whatever <see cref="ISerializer"/> the transport was configured
-/// with- binary (<c>EMessagePack</c>, the production default) or self-describing JSON.
+/// with- binary (<see cref="ESerializationFormat.MessagePack"/>, the production default) or self-describing JSON.
 /// On the subscribe side the format is no longer negotiated in the subscribe request;
 /// the caller resolves it from feature-flags and then either applies it directly to the
 /// decode or asks for it to be sniffed off the payload's first byte so a mixed-format
@@ -145,9 +145,9 @@ public sealed class ApiPayloadCodec(IApiPayloadRegistry registry, ISerializer se
         }
 
         // The low three bits hold the wire type, the remaining bits the field number.
-        var type = (byte)(lead & 0x07);
-        var length = lead >> 3;
-        if ((type <= 0x05 && length > 0) || lead is >= 0x80 and <= 0x9F or >= 0xDC and <= 0xDF)
+        var wireType = lead & 0x07;
+        var fieldNumber = lead >> 3;
+        if ((wireType <= 0x05 && fieldNumber > 0) || lead is >= 0x80 and <= 0x9F or >= 0xDC and <= 0xDF)
         {
             return ESerializationFormat.MessagePack;
         }

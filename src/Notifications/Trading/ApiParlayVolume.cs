@@ -21,7 +21,7 @@ namespace MITERIO.Api.Client.Contracts.Notifications.Trading;
 [CompatibilityLevel(CompatibilityLevel.Level300)]
 public class ApiParlayVolume : ApiNotificationBase, IUserApiPayload
 {
-    public ApiParlayVolume() : base($"trade.volumes") { }
+    public ApiParlayVolume() : base("trade.volumes") { }
 
     [SetsRequiredMembers]
     public ApiParlayVolume(Guid requestId, string userName, EBetRejectReason rejectReason, PlayerOdds odds, Amount minAmount, Amount maxAmount,
